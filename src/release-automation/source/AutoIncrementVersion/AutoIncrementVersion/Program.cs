@@ -7,7 +7,7 @@ namespace AutoIncrementVersion
     class Program
     {
         public static string AppPath = Directory.GetCurrentDirectory();
-        static IniFile configIni = new IniFile(AppPath + "\\version.ini");
+        static IniFile configIni = new IniFile(Path.Combine(AppPath, "version.ini"));
 
         static void Main(string[] args)
         {
@@ -31,7 +31,7 @@ namespace AutoIncrementVersion
                                                     + "#endif\r\n",
                                                     major, minor, revision);
 
-            File.WriteAllText(AppPath + "\\version.h", versionHdrContent);
+            File.WriteAllText(Path.Combine(AppPath, "version.h"), versionHdrContent);
 
             configIni.IniWriteValue("VERSION", "STR[1]", major.ToString());
             configIni.IniWriteValue("VERSION", "STR[2]", minor.ToString());
